@@ -9,7 +9,6 @@ namespace TrackIt.Core.SessionManagement
     using TrackIt.Core.Security;
     using TrackIt.Framework.Component;
     using TrackIt.Framework.ErrorHandling;
-    using TrackIt.Utility.CodeGeneration;
     using TrackIt.Utility.Common;
     using TrackIt.Utility.Common.Logging;
 

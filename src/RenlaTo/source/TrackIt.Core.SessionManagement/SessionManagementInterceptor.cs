@@ -86,7 +86,17 @@ namespace TrackIt.Core.SessionManagement
         /// <returns>A session object representing a logged on technician.</returns>
         public override IClientSession OpenSession(LoginInfo loginInformation)
         {
+            if (Observer != null)
+            {
+                Observer.PreOpenSession(loginInformation);
+            }
+
             IClientSession returnValue = SecureDelegator.OpenSession(loginInformation);
+
+            if (Observer != null)
+            {
+                Observer.PostOpenSession(loginInformation);
+            }
 
             return returnValue;
         }
@@ -101,7 +111,17 @@ namespace TrackIt.Core.SessionManagement
         /// </returns>
         public override bool IsValidSession(ClientSessionIdentifier identifier)
         {
+            if (Observer != null)
+            {
+                Observer.PreIsValidSession(identifier);
+            }
+
             bool returnValue = SecureDelegator.IsValidSession(identifier);
+
+            if (Observer != null)
+            {
+                Observer.PostIsValidSession(identifier);
+            }
 
             return returnValue;
         }
@@ -113,7 +133,17 @@ namespace TrackIt.Core.SessionManagement
         /// <param name="identifier">The identifier of the session of interest.</param>
         public override void ValidateSession(ClientSessionIdentifier identifier)
         {
+            if (Observer != null)
+            {
+                Observer.PreValidateSession(identifier);
+            }
+
             SecureDelegator.ValidateSession(identifier);
+
+            if (Observer != null)
+            {
+                Observer.PostValidateSession(identifier);
+            }
         }
 
         /// <summary>
@@ -127,7 +157,17 @@ namespace TrackIt.Core.SessionManagement
         /// </returns>
         public override DateTime KeepSessionAlive(IClientSession clientSession)
         {
+            if (Observer != null)
+            {
+                Observer.PreKeepSessionAlive(clientSession);
+            }
+
             DateTime returnValue = SecureDelegator.KeepSessionAlive(clientSession);
+
+            if (Observer != null)
+            {
+                Observer.PostKeepSessionAlive(clientSession);
+            }
 
             return returnValue;
         }
@@ -139,7 +179,17 @@ namespace TrackIt.Core.SessionManagement
         /// <param name="clientSession">Represents the session of interest that needs to be closed.</param>
         public override void CloseSession(IClientSession clientSession)
         {
+            if (Observer != null)
+            {
+                Observer.PreCloseSession(clientSession);
+            }
+
             SecureDelegator.CloseSession(clientSession);
+
+            if (Observer != null)
+            {
+                Observer.PostCloseSession(clientSession);
+            }
         }
 
         /// <summary>
@@ -152,7 +202,17 @@ namespace TrackIt.Core.SessionManagement
             SecurityCredentials administratorCredentials,
             LoginInfo loginInformation)
         {
+            if (Observer != null)
+            {
+                Observer.PreCloseSession(administratorCredentials, loginInformation);
+            }
+
             SecureDelegator.CloseSession(administratorCredentials, loginInformation);
+
+            if (Observer != null)
+            {
+                Observer.PostCloseSession(administratorCredentials, loginInformation);
+            }
         }
 
         /// <summary>
@@ -162,7 +222,17 @@ namespace TrackIt.Core.SessionManagement
             SecurityCredentials administratorCredentials, 
             int technicianId)
         {
+            if (Observer != null)
+            {
+                Observer.PreCloseSession(administratorCredentials, technicianId);
+            }
+
             SecureDelegator.CloseSession(administratorCredentials, technicianId);
+
+            if (Observer != null)
+            {
+                Observer.PostCloseSession(administratorCredentials, technicianId);
+            }
         }
 
         /// <summary>
@@ -174,7 +244,17 @@ namespace TrackIt.Core.SessionManagement
         /// <returns>A session object immediately opened for the client based on the supplied login credentials.</returns>
         public override IClientSession CloseExistingAndOpenNewSession(LoginInfo loginInformation)
         {
+            if (Observer != null)
+            {
+                Observer.PreCloseExistingAndOpenNewSession(loginInformation);
+            }
+
             IClientSession returnValue = SecureDelegator.CloseExistingAndOpenNewSession(loginInformation);
+
+            if (Observer != null)
+            {
+                Observer.PostCloseExistingAndOpenNewSession(loginInformation);
+            }
 
             return returnValue;
         }
@@ -189,7 +269,17 @@ namespace TrackIt.Core.SessionManagement
         /// <param name="sessions">An IEnumerable of sessions to close.</param>
         public override void CloseSessions(SecurityCredentials credentials, IEnumerable<IClientSession> sessions)
         {
+            if (Observer != null)
+            {
+                Observer.PreCloseSessions(credentials, sessions);
+            }
+
             SecureDelegator.CloseSessions(credentials, sessions);
+
+            if (Observer != null)
+            {
+                Observer.PostCloseSessions(credentials, sessions);
+            }
         }
 
         /// <summary>
@@ -203,7 +293,17 @@ namespace TrackIt.Core.SessionManagement
         /// <param name="technicianIds">An IEnumerable of technician identifiers for which to close sessions.</param>
         public override void CloseSessions(SecurityCredentials administratorCredentials, IEnumerable<int> technicianIds)
         {
+            if (Observer != null)
+            {
+                Observer.PreCloseSessions(administratorCredentials, technicianIds);
+            }
+
             SecureDelegator.CloseSessions(administratorCredentials, technicianIds);
+
+            if (Observer != null)
+            {
+                Observer.PostCloseSessions(administratorCredentials, technicianIds);
+            }
         }
 
         /// <summary>
@@ -211,7 +311,17 @@ namespace TrackIt.Core.SessionManagement
         /// </summary>
         public override ClientSessionCollection GetAllSessions(SecurityCredentials administratorCredentials)
         {
+            if (Observer != null)
+            {
+                Observer.PreGetAllSessions(administratorCredentials);
+            }
+
             ClientSessionCollection returnValue = SecureDelegator.GetAllSessions(administratorCredentials);
+
+            if (Observer != null)
+            {
+                Observer.PostGetAllSessions(administratorCredentials);
+            }
 
             return returnValue;
         }
@@ -222,7 +332,17 @@ namespace TrackIt.Core.SessionManagement
         /// </summary>
         public override ClientSessionInfo GetClientSessionInfo(SecurityCredentials technicianCredentials)
         {
+            if (Observer != null)
+            {
+                Observer.PreGetClientSessionInfo(technicianCredentials);
+            }
+
             ClientSessionInfo returnValue = SecureDelegator.GetClientSessionInfo(technicianCredentials);
+
+            if (Observer != null)
+            {
+                Observer.PostGetClientSessionInfo(technicianCredentials);
+            }
 
             return returnValue;
         }
@@ -234,7 +354,17 @@ namespace TrackIt.Core.SessionManagement
         /// <returns>True if technician is already logged in.</returns>
         public override bool IsTechnicianLoggedIn(int technicianId)
         {
+            if (Observer != null)
+            {
+                Observer.PreIsTechnicianLoggedIn(technicianId);
+            }
+
             bool returnValue = SecureDelegator.IsTechnicianLoggedIn(technicianId);
+
+            if (Observer != null)
+            {
+                Observer.PostIsTechnicianLoggedIn(technicianId);
+            }
 
             return returnValue;
         }
@@ -246,6 +376,9 @@ namespace TrackIt.Core.SessionManagement
         public override void OnInit(object initData)
         {
             _credentials = (SecurityCredentials)initData;
+            SecureDelegator = (ISessionManagementSecureDelegator)Activator.CreateInstance(
+                Type.GetType(SessionManagement.ConfigurationManager.DeploymentSpec.ImplementationClass, true));
+            SecureDelegator.OnInit(initData);
         }
 
         /// <summary>
