@@ -2,6 +2,8 @@ namespace TrackIt.Core.SessionManagement.Tests
 {
     using System;
     using System.Globalization;
+    using System.Reflection;
+    using System.Runtime.Serialization;
     using System.Threading;
     using TrackIt.Core.ClientSession;
     using TrackIt.Core.Configuration;
@@ -57,6 +59,13 @@ namespace TrackIt.Core.SessionManagement.Tests
             Assert.Same(SessionManagementErrorCode.MultipleClientSessionsNotSupported, refused.ErrorCode);
             Assert.Equal("desk-tech", refused.ComputerName);
             Assert.Equal("TrackIt tests", refused.ApplicationName);
+            SerializationInfo data = new SerializationInfo(refused.GetType(), new FormatterConverter());
+            refused.GetObjectData(data, new StreamingContext());
+            ClientSessionAlreadyOpenedException received = (ClientSessionAlreadyOpenedException)Activator.CreateInstance(
+                refused.GetType(), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { data, new StreamingContext() }, null);
+            Assert.Same(refused.ErrorCode, received.ErrorCode);
+            Assert.Equal("desk-tech", received.ComputerName);
+            Assert.Equal("TrackIt tests", received.ApplicationName);
 
             IClientSession second = _api.CloseExistingAndOpenNewSession(Login("tech", "tech"));
             Assert.False(_api.IsValidSession(first.Identifier));
@@ -161,6 +170,7 @@ namespace TrackIt.Core.SessionManagement.Tests
             Assert.Equal(tech.Identifier, info.Identifier);
             Assert.Equal("Sample Technician", info.ClientFullName);
             Assert.Equal("tech", info.ClientLoginName);
+            Assert.Null(info.ClientPassword);
             Assert.Equal("tech", info.PrincipalName);
             Assert.Equal(2, info.ClientIdentifier);
             Assert.Equal("tech@example.com", info.ClientEmailAddress);

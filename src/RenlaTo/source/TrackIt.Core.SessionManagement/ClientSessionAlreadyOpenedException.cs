@@ -47,6 +47,8 @@ namespace TrackIt.Core.SessionManagement
         protected ClientSessionAlreadyOpenedException(SerializationInfo serializationInfo, StreamingContext streamingContext)
             : base(serializationInfo, streamingContext)
         {
+            _applicationName = serializationInfo.GetString("ApplicationName");
+            _computerName = serializationInfo.GetString("ComputerName");
         }
 
         /// <summary>
@@ -113,5 +115,17 @@ namespace TrackIt.Core.SessionManagement
             set { _computerName = value; }
         }
         #endregion Properties
+
+        /// <summary>
+        /// Writes the exception data, with the application and computer names, to the serialization information.
+        /// </summary>
+        /// <param name="info">Data about the exception being thrown.</param>
+        /// <param name="context">Contextual information about the exception.</param>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ApplicationName", _applicationName);
+            info.AddValue("ComputerName", _computerName);
+        }
     }
 }

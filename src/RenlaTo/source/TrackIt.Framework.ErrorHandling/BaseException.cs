@@ -62,9 +62,21 @@ namespace TrackIt.Framework.ErrorHandling
         protected BaseException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            _errorCode = (ErrorCode)info.GetValue("ErrorCode", typeof(ErrorCode));
         }
 
         #endregion Constructors
+
+        /// <summary>
+        /// Writes the exception data, with its error code, to the serialization information.
+        /// </summary>
+        /// <param name="info">Data about the exception being thrown.</param>
+        /// <param name="context">Contextual information about the exception.</param>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ErrorCode", _errorCode, typeof(ErrorCode));
+        }
 
         /// <summary>
         /// Gets the error code of this exception.

@@ -255,7 +255,6 @@ namespace TrackIt.Core.SessionManagement
             info.Identifier = session.Identifier;
             info.ClientFullName = technician["FullName"];
             info.ClientLoginName = session.LoginName;
-            info.ClientPassword = technician["Password"];
             info.PrincipalName = session.LoginName;
             info.ClientIdentifier = session.TechnicianId;
             info.ClientEmailAddress = technician["EmailAddress"];
